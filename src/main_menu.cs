@@ -274,6 +274,17 @@ public class main_menu : MonoBehaviour
                     PlayerPrefs.SetInt("sound", 0);
                 }
             }
+
+            if (
+                GUI.Button(new Rect(1015, 725, 80, 60),
+                    string.Empty,
+                    help))
+            {
+                if (PlayerPrefs.GetInt("sound") == 0)
+                    audio.PlayOneShot(click_sound);
+                ishelp = true;
+                isplay = false;
+            }
         }
         else if (isquit)
         {
