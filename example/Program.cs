@@ -27,6 +27,7 @@ public static class Program
     {
         UnityEngine.Object.live.Clear();
         Application.loadedLevelName = "Menu";
+        Application.hasQuit = false;
         menu = new GameObject();
         menu.AddComponent<AudioSource>();
         Fill(menu.AddComponent<main_menu>());
@@ -52,6 +53,8 @@ public static class Program
                 continue;
             }
             Frame();
+            if (Application.hasQuit)
+                return;
             if (Application.loadedLevelName == "Play")
             {
                 LoadPlay();

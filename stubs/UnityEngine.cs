@@ -280,6 +280,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string loadedLevelName;
+        public static bool hasQuit;
 
         public static void OpenURL(string url)
         {
@@ -290,6 +291,12 @@ namespace UnityEngine
         {
             loadedLevelName = name;
             Console.WriteLine("load level " + name);
+        }
+
+        public static void Quit()
+        {
+            hasQuit = true;
+            Console.WriteLine("quit");
         }
     }
 

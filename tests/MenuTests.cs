@@ -123,4 +123,28 @@ public class MenuTests
         PlayerPrefs.SetInt("music", 1);
         Assert.EndsWith("load level Play\n", Run("tap 40 260", "tap 1010 720"));
     }
+
+    [Fact]
+    public void ExitThenNoBringsTheMenuBack()
+    {
+        string output = Run("tap 1200 90", "tap 700 500");
+        Assert.Contains("ad: interstitial asked for", output);
+        Assert.Contains("texture quit_bg\nbutton yes\nbutton no tapped\n-- frame\ntexture bg\nlabel title \"\"\nbutton exit_guistyle", output);
+    }
+
+    [Fact]
+    public void ExitThenYesQuits()
+    {
+        string output = Run("tap 1200 90", "tap 500 500", "tap 40 260");
+        Assert.EndsWith("button yes tapped\nquit\nbutton no\n", output);
+        Assert.True(Application.hasQuit);
+    }
+
+    [Fact]
+    public void HelpOpensAndCloses()
+    {
+        string output = Run("tap 1015 725", "tap 1185 10");
+        Assert.Contains("button help tapped", output);
+        Assert.Contains("texture help_bg\nbutton close tapped\naudio one-shot click_sound\n-- frame\ntexture bg\nlabel title", output);
+    }
 }
