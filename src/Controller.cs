@@ -4,6 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Controller : MonoBehaviour
 {
-    // Whether the splash has been shown; the menu shows it while this is false.
+    // Whether the splash has been shown; main_menu's Start sets its splash flags while this is false.
     public static bool splash;
 }
