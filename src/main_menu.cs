@@ -55,7 +55,7 @@ public class main_menu : MonoBehaviour
     private bool isquit;
     private bool issplash;
     private bool kala;
-    private bool loding;
+    private bool loading;
     private bool pinfo;
     private bool nam1;
     private bool nam2;
@@ -590,7 +590,7 @@ public class main_menu : MonoBehaviour
 
         // This sits outside the chain so the loading overlay covers whatever screen was drawn this
         // frame.
-        if (loding)
+        if (loading)
         {
             GUI.DrawTexture(new Rect(0, 0, native_width, native_height), bg);
             GUI.DrawTexture(new Rect(0, 0, native_width, native_height), dark);
