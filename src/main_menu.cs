@@ -130,8 +130,8 @@ public class main_menu : MonoBehaviour
         GUI.depth = 1;
         // Layout uses fixed 1280x800 units stretched to the screen. At 1920x1200 both factors are
         // 1.5. At 2560x1440 they are 2 and 1.8, so the art stretches non-uniformly.
-        float r=Screen.width/native_width, kj=Screen.height/native_height;
-        GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(r,kj,1));
+        float scale_x=Screen.width/native_width, scale_y=Screen.height/native_height;
+        GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scale_x,scale_y,1));
         
         // Order matters: a true flag earlier in this chain hides every screen below it.
         if (issplash)
